@@ -39,20 +39,30 @@ namespace app1.Droid
                     if (j < 0) return false;
 
                     string packageAppUri = url.Substring(i, j - i);
+                    int k = url.IndexOf(";scheme=", j, System.StringComparison.OrdinalIgnoreCase);
+                    if (k > 0) packageAppUri = url.Substring(k + 8).Split(';')[0] + ":" + packageAppUri;
 
                     try
                     {
                         Intent intent = new Intent(Intent.ActionView, Uri.Parse(packageAppUri));
-                        Application.Context.StartActivity(intent);
+                        m_act.StartActivity(intent);
                     }
                     catch (ActivityNotFoundException)
                     {
                         i = j + "#Intent;".Length;
                         j = url.IndexOf(";end", System.StringComparison.OrdinalIgnoreCase);
                         string packageName = url.Substring(i, (j < i ? url.Length : j) - i);
+                        k = url.IndexOf(";package=", i - 1, System.StringComparison.OrdinalIgnoreCase);
+                        if (k > 0) packageName = url.Substring(k + 9).Split(';')[0];
                         packageAppUri = "market://details?id=" + packageName;
                         Intent intent = new Intent(Intent.ActionView, Uri.Parse(packageAppUri));
-                        Application.Context.StartActivity(intent);
+                        try
+                        {
+                            m_act.StartActivity(intent);
+                        }
+                        catch (ActivityNotFoundException)
+                        {
+                        }
                     }
 
                     return true;

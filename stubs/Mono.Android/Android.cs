@@ -31,11 +31,6 @@ namespace Android.App
         public void CallActivityOnCreate(Activity activity, Bundle icicle) => activity.OnCreate(icicle);
     }
 
-    public class Application : Context
-    {
-        public static Context Context { get; } = new Application();
-    }
-
     public class Activity : Context
     {
         static readonly XNamespace android = "http://schemas.android.com/apk/res/android";

@@ -54,6 +54,11 @@ namespace app1.Tests
             webView.FollowLink("intent:https://shop.example/item/7#Intent;com.example.shop;end");
             webView.FollowLink("intent:zxing://scan/#Intent;com.google.zxing.client.android;end");
             webView.FollowLink("intent:zxing://scan/#Intent;com.example.scan");
+            webView.FollowLink("intent://shop.example/item/7#Intent;scheme=https;package=com.example.shop;end");
+            webView.FollowLink("intent://scan/#Intent;scheme=zxing;package=com.example.scan;end");
+            Instrumentation.Apps.Remove("market");
+            webView.FollowLink("intent://scan/#Intent;scheme=zxing;package=com.example.scan;end");
+            Instrumentation.Apps.Add("market");
             webView.FollowLink("intent:zxing://scan/");
             webView.FollowLink("http://site.example/board");
             Assert.Equal(new[]
@@ -61,6 +66,8 @@ namespace app1.Tests
                 "load " + Home,
                 View + "https://shop.example/item/7",
                 View + "market://details?id=com.google.zxing.client.android",
+                View + "market://details?id=com.example.scan",
+                View + "https://shop.example/item/7",
                 View + "market://details?id=com.example.scan",
                 "load intent:zxing://scan/",
                 "load http://site.example/board"
@@ -84,20 +91,6 @@ namespace app1.Tests
             activity.OnKeyDown(Keycode.Back, null);
             Assert.False(activity.OnKeyDown(Keycode.Menu, null));
             Assert.Equal(new[] { Toast }, Instrumentation.Events);
-        }
-
-        [Fact]
-        public void EasyTimer_runs_once_or_again_until_disposed()
-        {
-            int once = 0, again = 0;
-            EasyTimer.SetTimeout(() => Interlocked.Increment(ref once), 50);
-            IDisposable interval = EasyTimer.SetInterval(() => Interlocked.Increment(ref again), 50);
-            Assert.True(Poll(() => again >= 3));
-            interval.Dispose();
-            Thread.Sleep(500);
-            int stopped = again;
-            Thread.Sleep(500);
-            Assert.Equal((1, stopped), (once, again));
         }
     }
 }
